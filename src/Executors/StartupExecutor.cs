@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using Ace.Startup;
+
+namespace Executors
+{
+    /// <summary>
+    /// Executes stateless startup queue which can accept a starting value.
+    /// Executes the items one at a time so they have the chance to modify
+    /// state before executing the next item.
+    /// </summary>
+    internal class StartupExecutor<T0, T1> : IStartupExecutor<T0, T1>
+    {
+        private readonly Action<T0, T1, Action<T1>> _process;
+        private readonly IEnumerable<T0> _objects;
+        private readonly Action _finaliser;
+
+        public event Action<T0, T1> OnExecuted;
+
+        public StartupExecutor(Action<T0, T1, Action<T1>> process, IEnumerable<T0> objects, Action finaliser)
+        {
+            _process = process;
+            _objects = objects;
+            _finaliser = finaliser;
+        }
+
+        [ScriptName(PreserveCase = true, PreserveName = true)]
+        public void Execute(T1 initialState)
+        {
+            IEnumerator<T0> current = _objects.GetEnumerator();
+            Action<T1> process = null;
+            // Each item continues the chain through this callback. Synchronous items therefore
+            // recurse once per item, which deepens the stack with long lists.
+            process = innerState =>
+            {
+                // Before the first MoveNext the enumerator's Current is the default value. The
+                // null check then skips the event for the initial state, and for null items.
+                if (OnExecuted != null && current.Current != null)
+                {
+                    // Event subscribers need to know we processed an object.
+                    OnExecuted(current.Current, innerState);
+                }
+                if (current.MoveNext())
+                {
+                    _process(current.Current, innerState, process);
+                    return;
+                }
+                // Runs when the items are exhausted, including at once for an empty list.
+                _finaliser();
+            };
+            process(initialState);
+        }
+    }
+}
