@@ -24,6 +24,13 @@ namespace Ace.Startup.Tests
             Assert.True(finished);
             Exception refused = Assert.Throws<Exception>(() => builder.Build(null));
             Assert.Equal(ResourceStrings.NullCallbackMessage(), refused.Message);
+
+            // An executor calls the callback it was built with, even after the builder is built again.
+            string called = null;
+            IStartupExecutor<string, string> first = builder.Build(() => called = "first");
+            builder.Build(() => called = "second");
+            first.Execute(">");
+            Assert.Equal("first", called);
         }
 
         private class JoiningBuilder : StartupBuilder<string, string>

@@ -44,11 +44,11 @@ namespace Ace.Startup
             {
                 throw new Exception(ResourceStrings.NullCallbackMessage());
             }
-            Finaliser = onFinished;
             // The executor enumerates the live list, so adding items while it runs invalidates the
             // enumerator.
             return new StartupExecutor<TObj, TState>(Process, _objects, () =>
             {
+                Finaliser = onFinished;
                 OnFinishedProcessing();
             });
         }
