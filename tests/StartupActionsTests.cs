@@ -101,6 +101,22 @@ namespace Ace.Startup.Tests
         }
 
         [Fact]
+        public void ABuilderBuiltAgainFinishesOnceEachTime()
+        {
+            StartupActionsBuilder builder = new StartupActionsBuilder(_performer);
+            builder.Add(Model("warm", false, null));
+            int finishes = 0;
+            builder.Build(() => finishes++).Execute(null);
+            _completeHeld();
+
+            // This time the action completes before the queue ends.
+            _performer.AddHandler("warm", action => action.CompletionAction(action));
+            builder.Build(() => finishes++).Execute(null);
+
+            Assert.Equal(2, finishes);
+        }
+
+        [Fact]
         public void EachModelWithoutPropertiesGetsAFreshDictionary()
         {
             Application application = CreateApplication("{}");

@@ -93,6 +93,7 @@ namespace Ace.Startup
             {
                 return;
             }
+            _hasBlockedActions = false;
             base.OnFinishedProcessing();
         }
 
