@@ -9,15 +9,15 @@ namespace Executors
     /// Executes the items one at a time so they have the chance to modify
     /// state before executing the next item.
     /// </summary>
-    internal class StartupExecutor<T0, T1> : IStartupExecutor<T0, T1>
+    internal class StartupExecutor<TObj, TState> : IStartupExecutor<TObj, TState>
     {
-        private readonly Action<T0, T1, Action<T1>> _process;
-        private readonly IEnumerable<T0> _objects;
+        private readonly Action<TObj, TState, Action<TState>> _process;
+        private readonly IEnumerable<TObj> _objects;
         private readonly Action _finaliser;
 
-        public event Action<T0, T1> OnExecuted;
+        public event Action<TObj, TState> OnExecuted;
 
-        public StartupExecutor(Action<T0, T1, Action<T1>> process, IEnumerable<T0> objects, Action finaliser)
+        public StartupExecutor(Action<TObj, TState, Action<TState>> process, IEnumerable<TObj> objects, Action finaliser)
         {
             _process = process;
             _objects = objects;
@@ -25,10 +25,10 @@ namespace Executors
         }
 
         [ScriptName(PreserveCase = true, PreserveName = true)]
-        public void Execute(T1 initialState)
+        public void Execute(TState initialState)
         {
-            IEnumerator<T0> current = _objects.GetEnumerator();
-            Action<T1> process = null;
+            IEnumerator<TObj> current = _objects.GetEnumerator();
+            Action<TState> process = null;
             // Each item continues the chain through this callback. Synchronous items therefore
             // recurse once per item, which deepens the stack with long lists.
             process = innerState =>
