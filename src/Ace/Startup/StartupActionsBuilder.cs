@@ -11,19 +11,19 @@ namespace Ace.Startup
     {
         private readonly IActionPerformer _actionPerformer;
 
-        private readonly List<string> _blocking;
+        private readonly List<string> _pendingActions;
 
-        private bool _hasBlockedActions;
+        private bool _isFinishDeferred;
 
-        private bool HasBlockedActions
+        private bool HasPendingActions
         {
-            get { return !ListUtils.IsNullOrEmpty(_blocking); }
+            get { return !ListUtils.IsNullOrEmpty(_pendingActions); }
         }
 
         public StartupActionsBuilder(IActionPerformer actionPerformer)
         {
             _actionPerformer = actionPerformer;
-            _blocking = new List<string>();
+            _pendingActions = new List<string>();
         }
 
         /// <summary>
@@ -47,11 +47,11 @@ namespace Ace.Startup
             // actions with the same name share entries, and Remove drops one entry per completion.
             if (!startupModel.IsBlocking)
             {
-                _blocking.Add(action.Name);
+                _pendingActions.Add(action.Name);
                 action.CompletionAction = result =>
                 {
-                    _blocking.Remove(action.Name);
-                    OnBlockingFinished();
+                    _pendingActions.Remove(action.Name);
+                    OnPendingActionFinished();
                 };
             }
             else
@@ -76,24 +76,24 @@ namespace Ace.Startup
         protected override void OnFinishedProcessing()
         {
             // Non-blocking actions are still running, so the finish is deferred to
-            // OnBlockingFinished.
-            if (HasBlockedActions)
+            // OnPendingActionFinished.
+            if (HasPendingActions)
             {
-                _hasBlockedActions = true;
+                _isFinishDeferred = true;
                 return;
             }
             base.OnFinishedProcessing();
         }
 
-        private void OnBlockingFinished()
+        private void OnPendingActionFinished()
         {
             // Finishes only once the queue has ended and the last pending action has completed. A
             // completion before the queue ends does nothing.
-            if (!_hasBlockedActions || HasBlockedActions)
+            if (!_isFinishDeferred || HasPendingActions)
             {
                 return;
             }
-            _hasBlockedActions = false;
+            _isFinishDeferred = false;
             base.OnFinishedProcessing();
         }
 
