@@ -10,12 +10,12 @@ namespace Ace.Startup
     /// </summary>
     public class StartupServicesBuilder : StartupBuilder<VariantLifetimeManagerConfiguration, object>
     {
-        private readonly ServiceVariantLifetimeManagerBuilder _service;
+        private readonly ServiceVariantLifetimeManagerBuilder _serviceBuilder;
         private readonly IApplication _application;
 
         public StartupServicesBuilder(IApplication application)
         {
-            _service = new ServiceVariantLifetimeManagerBuilder(application.DisposableContainer);
+            _serviceBuilder = new ServiceVariantLifetimeManagerBuilder(application.DisposableContainer);
             _application = application;
         }
 
@@ -25,7 +25,7 @@ namespace Ace.Startup
         protected override void Process(VariantLifetimeManagerConfiguration configuration, object previousState, Action<object> next)
         {
             ServiceVariantBuildModel buildModel = CreateBuildModel(configuration);
-            _service.BuildAsync(buildModel);
+            _serviceBuilder.BuildAsync(buildModel);
             next(previousState);
         }
 
