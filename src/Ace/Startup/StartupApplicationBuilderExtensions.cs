@@ -58,7 +58,7 @@ namespace Ace.Startup
                 }
 
                 // Add them to the startup action builder.
-                StartupActionsBuilder builder = ServiceProviderExtensions.GetRequiredServiceAsT<StartupActionsBuilder>(serviceProvider);
+                StartupActionsBuilder builder = ServiceProviderServiceExtensions.GetRequiredService<StartupActionsBuilder>(serviceProvider);
                 // Configured actions are added before the initialiser's, so they run first.
                 builder.AddRange(actionModels);
             });
@@ -90,7 +90,7 @@ namespace Ace.Startup
                 }
 
                 // Add them to the startup service builder.
-                StartupServicesBuilder builder = ServiceProviderExtensions.GetRequiredServiceAsT<StartupServicesBuilder>(serviceProvider);
+                StartupServicesBuilder builder = ServiceProviderServiceExtensions.GetRequiredService<StartupServicesBuilder>(serviceProvider);
                 // Requires AddStartupServices, because the required-service lookup needs the
                 // singleton registered.
                 builder.AddRange(configurations);
@@ -114,7 +114,7 @@ namespace Ace.Startup
                 IServiceProvider serviceProvider = context.Services;
 
                 // Get the builder
-                StartupActionsBuilder builder = ServiceProviderExtensions.GetRequiredServiceAsT<StartupActionsBuilder>(serviceProvider);
+                StartupActionsBuilder builder = ServiceProviderServiceExtensions.GetRequiredService<StartupActionsBuilder>(serviceProvider);
 
                 // Add the startup actions to build.
                 builder.AddRange(startupActions);
@@ -144,7 +144,7 @@ namespace Ace.Startup
                 IServiceProvider serviceProvider = context.Services;
 
                 // Get the builder
-                StartupServicesBuilder builder = ServiceProviderExtensions.GetRequiredServiceAsT<StartupServicesBuilder>(serviceProvider);
+                StartupServicesBuilder builder = ServiceProviderServiceExtensions.GetRequiredService<StartupServicesBuilder>(serviceProvider);
 
                 // Add the startup services to build.
                 builder.AddRange(startupServices);
